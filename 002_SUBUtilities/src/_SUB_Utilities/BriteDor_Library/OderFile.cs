@@ -191,7 +191,7 @@ namespace BriteDor
             if (file.SaveSensitiveOrderDataInString(ref EncryptedData,_consumer_name, _consumer_email, _consumer_firma, _consumer_telephone, _consumer_street, _consumer_street_2nd, _consumer_city, _consumer_zip, _consumer_country, _consumer_tax, _info, _user_Status,_distributor_name, _programName, _programVersion, _programShortID,_orderFileVersion,ass))
             {                    
                 _consumerID = file.getLicenceInformations().Consumer_ID;
-                string pathString = path + @"\" + file.getLicenceInformations().Consumer_ID + "_" + file.getLicenceInformations().Consumer_Name + ".ord";
+                string pathString = Path.Combine(path, file.getLicenceInformations().Consumer_ID + "_" + file.getLicenceInformations().Consumer_Name + ".ord");
                 StreamWriter writer = new StreamWriter(pathString);
                 writer.WriteLine(Security.SecureStringToString(this._programName));
                 writer.WriteLine("----------");

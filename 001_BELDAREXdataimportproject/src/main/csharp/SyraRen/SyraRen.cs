@@ -109,7 +109,7 @@ namespace SyraRen
         private List<QTaxData> syncTaxList;
         private string extractArchivPath;
 
-        private static string zipLibraryName = "Ionic.Zip.dll";
+        private static string zipLibraryName = "DotNetZip.dll";
 
         #endregion
 
@@ -762,7 +762,7 @@ namespace SyraRen
             string appPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
             appPath = System.IO.Path.GetDirectoryName(appPath);
 
-            string filename = appPath + "\\" + zipLibraryName;
+            string filename = Path.Combine(appPath, zipLibraryName);
             if (!File.Exists(filename))
             {
                 lastErrorMessage = errorMessageList[ERROR_MESSAGE_Not_Found_Ionic_ZipLibrary];
@@ -913,7 +913,7 @@ namespace SyraRen
 
             using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(archivFile.FullName))
             {
-                this.extractArchivPath = archivFile.DirectoryName + "\\ext\\";
+                this.extractArchivPath = Path.Combine(archivFile.DirectoryName, "ext") + Path.DirectorySeparatorChar;
                 deleteExtractArchive();
 
                 string extractBasePath = Path.GetFullPath(this.extractArchivPath);
@@ -2128,7 +2128,7 @@ namespace SyraRen
                 calcDecSign = calcDecSign * 10;
             }
 
-            long calcValue = (long)(newPrice * calcDecSign);
+            long calcValue = (long)Math.Round(newPrice * calcDecSign);
 
             return setDecimalNumber(ref rawPLUData, calcValue, priceOffset, PLU_PRICE_LENGTH);
 
@@ -2245,7 +2245,7 @@ namespace SyraRen
         }
         private bool setTaxRate(ref byte[] rawTaxData, double newRate)
         {
-            int convertIntValue = (int)(newRate * 100.0);
+            int convertIntValue = (int)Math.Round(newRate * 100.0);
             return setDecimalNumber(ref rawTaxData, convertIntValue, TAX_RATE_OFFSET, TAX_RATE_LENGTH);
         }
         #endregion
@@ -2609,7 +2609,7 @@ namespace SyraRen
                 }
                 else
                 {
-                    if (tmpStr[count] != '0' && !decimalSeparatorFound)
+                    if ((tmpStr[count] != '0' || decSignCounter > 0) && !decimalSeparatorFound)
                     {
                         bcdString = tmpStr[count] + bcdString;
                         decSignCounter++;

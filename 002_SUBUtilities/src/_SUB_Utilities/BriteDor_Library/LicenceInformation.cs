@@ -1,0 +1,11 @@
+using System;
+
+namespace BriteDor
+{
+    [Serializable]
+    public struct LicenceInformation
+    {
+        public string Consumer_ID;
+        public string Consumer_Name;
+    }
+}
