@@ -148,7 +148,7 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void SynchroniseConfiguration_RefusesEmptyListAndWrongID()
+        public void SynchroniseConfiguration_RefusesEmptyListWrongIDAndUnreadableRecord()
         {
             string qcc = ConfigurationWriter.WriteQCC(folder, "SHOP");
             SyraRen.SyraRen reader = new SyraRen.SyraRen();
@@ -166,6 +166,18 @@ namespace Security.Tests
 
             Assert.True(reader.openFile(qcc));
             Assert.Equal("Drinks", reader.getGroupList()[0].caption);
+            string qap = ConfigurationWriter.WriteQAP(Path.Combine(folder, "plain"), "SHOP", 0);
+            using (FileStream plus = new FileStream(Path.ChangeExtension(qap, ".Q04"), FileMode.Open))
+            {
+                plus.Position = 194 + 168;
+                plus.Write(Enumerable.Repeat((byte)0xFF, 8).ToArray(), 0, 8); // inventory of PLU 2 is no BCD number
+            }
+            SyraRen.SyraRen.QPLUData plu = new SyraRen.SyraRen.QPLUData();
+            plu.scancode = "2";
+            plu.caption = "Changed";
+            reader.setSyncPLUList(new List<SyraRen.SyraRen.QPLUData> { plu });
+            Assert.False(reader.synchroniseConfiguration(qap, SyraRen.SyraRen.SyncData.PLU, string.Empty));
+            Assert.Equal(24, reader.getLastError().ErrorCode);
         }
     }
 }

@@ -58,9 +58,13 @@ namespace BriteDor
                 imgWidth = _flags[0].flag.Width;
                 imgHeight = _flags[0].flag.Height;
                 flagBmp = new Bitmap(imgWidth, imgHeight);
-                g = Graphics.FromImage(flagBmp);
-                g.FillRectangle(new SolidBrush(System.Drawing.Color.White), 0, 0, imgWidth, imgHeight);
-                g.DrawRectangle(new Pen(System.Drawing.Color.Black), 0, 0, imgWidth - 2, imgHeight - 1);
+                using (g = Graphics.FromImage(flagBmp))
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.White))
+                using (Pen pen = new Pen(System.Drawing.Color.Black))
+                {
+                    g.FillRectangle(brush, 0, 0, imgWidth, imgHeight);
+                    g.DrawRectangle(pen, 0, 0, imgWidth - 2, imgHeight - 1);
+                }
 
                 //return a blank flag image because the image was not found
                 return flagBmp;
@@ -124,7 +128,7 @@ namespace BriteDor
             fi = new FlagImage();
             fi.flag = Image.FromStream(fileStream);
             fi.TLD = "AF";
-            fi.Country = "Afganistan";
+            fi.Country = "Afghanistan";
             this.addFlags(fi);
 
             fileLocation = imgBaseLocation + ".AG.gif";
@@ -169,7 +173,7 @@ namespace BriteDor
             fi = new FlagImage();
             fi.flag = Image.FromStream(fileStream);
             fi.TLD = "AN";
-            fi.Country = "Netherland Antilles";
+            fi.Country = "Netherlands Antilles";
             this.addFlags(fi);
 
             fileLocation = imgBaseLocation + ".AO.gif";
@@ -529,7 +533,7 @@ namespace BriteDor
             fi = new FlagImage();
             fi.flag = Image.FromStream(fileStream);
             fi.TLD = "CO";
-            fi.Country = "Columbia";
+            fi.Country = "Colombia";
             this.addFlags(fi);
 
             fileLocation = imgBaseLocation + ".CR.gif";
@@ -970,7 +974,7 @@ namespace BriteDor
             fi = new FlagImage();
             fi.flag = Image.FromStream(fileStream);
             fi.TLD = "HW";
-            fi.Country = "Hungary";
+            fi.Country = "Hawaii";
             this.addFlags(fi);
 
             fileLocation = imgBaseLocation + ".IC.gif";
@@ -1501,7 +1505,7 @@ namespace BriteDor
             fi = new FlagImage();
             fi.flag = Image.FromStream(fileStream);
             fi.TLD = "NA";
-            fi.Country = "Nambia";
+            fi.Country = "Namibia";
             this.addFlags(fi);
 
             fileLocation = imgBaseLocation + ".NC.gif";
@@ -2230,7 +2234,7 @@ namespace BriteDor
             fi = new FlagImage();
             fi.flag = Image.FromStream(fileStream);
             fi.TLD = "WF";
-            fi.Country = "Wallis & Futana Is";
+            fi.Country = "Wallis & Futuna Is";
             this.addFlags(fi);
 
             fileLocation = imgBaseLocation + ".WK.gif";

@@ -30,6 +30,7 @@ namespace BriteDor
 		    UTF8Encoding encoder= new UTF8Encoding();
 
 		    byte[] encrypt = hash.ComputeHash(encoder.GetBytes(value));
+		    hash.Dispose();
 
 		    if(returnAsBase64){
                 return Convert.ToBase64String(encrypt);
@@ -48,6 +49,7 @@ namespace BriteDor
 				using (FileStream stream = getFilestream(file)){
 
                     byte[] encrypt = hash.ComputeHash(stream);
+                    hash.Dispose();
 
 					if(returnAsBase64){
                         return Convert.ToBase64String(encrypt);

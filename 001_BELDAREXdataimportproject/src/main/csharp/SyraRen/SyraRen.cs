@@ -141,8 +141,9 @@ namespace SyraRen
             ERROR_MESSAGE_No_Files_To_Add = 21,
             ERROR_MESSAGE_No_SyncInfo_Found = 22,
             ERROR_MESSAGE_SyncID_Not_Correct = 23,
+            ERROR_MESSAGE_Failed_Access_Configuration = 24,
 
-            ERROR_MESSAGE_LIST_LENGTH = 24;
+            ERROR_MESSAGE_LIST_LENGTH = 25;
         #endregion
 
         #region ErrorMessageList
@@ -342,6 +343,13 @@ namespace SyraRen
                         catch (Exception exp)
                         {
                             Console.WriteLine("Exception: " + exp.Message);
+                            if (filetypeString.ContainsKey(extention))
+                            {
+                                deleteExtractArchive();
+                                this.extractArchivPath = string.Empty;
+                                lastErrorMessage = errorMessageList[ERROR_MESSAGE_Failed_Access_Configuration];
+                                return false;
+                            }
                             Console.WriteLine("File with the Extention " + extention + " are not in use for import");
                         }
                     }
@@ -351,6 +359,8 @@ namespace SyraRen
                     //
                     if (!checkImportedData())
                     {
+                        deleteExtractArchive();
+                        this.extractArchivPath = string.Empty;
                         return false;
                     }
 
@@ -377,7 +387,7 @@ namespace SyraRen
                 Console.WriteLine("Exception: {0}", exp.Message);
                 if (exp.InnerException != null)
                     Console.WriteLine("Inner Exception: {0}", exp.InnerException.Message);
-                
+                lastErrorMessage = errorMessageList[ERROR_MESSAGE_Failed_Access_Configuration];
                 return false;
             }
             deleteExtractArchive();
@@ -470,10 +480,16 @@ namespace SyraRen
                 if (syncID != string.Empty)
                 {
                     if (!determineSyncInfo(new FileInfo(fullFilePath)))
+                    {
+                        deleteExtractArchive();
+                        this.extractArchivPath = string.Empty;
                         return false;
+                    }
 
                     if (syncID != syncInformation.idHash)
                     {
+                        deleteExtractArchive();
+                        this.extractArchivPath = string.Empty;
                         lastErrorMessage = errorMessageList[ERROR_MESSAGE_SyncID_Not_Correct];
                         return false;
                     }                       
@@ -504,6 +520,7 @@ namespace SyraRen
                 Console.WriteLine("Exception: {0}", exp.Message);
                 if (exp.InnerException != null)
                     Console.WriteLine("Inner Exception: {0}", exp.InnerException.Message);
+                lastErrorMessage = errorMessageList[ERROR_MESSAGE_Failed_Access_Configuration];
                 return false;
             }
         }
@@ -612,6 +629,9 @@ namespace SyraRen
 
             errorMessageList[ERROR_MESSAGE_SyncID_Not_Correct].ErrorCode = ERROR_MESSAGE_SyncID_Not_Correct;
             errorMessageList[ERROR_MESSAGE_SyncID_Not_Correct].Message = "The synchronise ID for the configuration is not correct!";
+
+            errorMessageList[ERROR_MESSAGE_Failed_Access_Configuration].ErrorCode = ERROR_MESSAGE_Failed_Access_Configuration;
+            errorMessageList[ERROR_MESSAGE_Failed_Access_Configuration].Message = "Failed to read or write the configuration files.";
 
         }
 
@@ -1531,6 +1551,12 @@ namespace SyraRen
                 catch (Exception exp)
                 {
                     Console.WriteLine("Exception: " + exp.Message);
+                    if (filetypeString.ContainsKey(extention))
+                    {
+                        lastErrorMessage = errorMessageList[ERROR_MESSAGE_Failed_Access_Configuration];
+                        returnValue = false;
+                        continue;
+                    }
                     Console.WriteLine("File with the Extention " + extention + " are not in use for synchronise");
                 }
             }
