@@ -283,7 +283,7 @@ namespace SyraRen
                         //
                         // Check if the file is currently in use from BELDAREX.
                         //
-                        if (!isConfigurationUnlook(thisFileInfo.FullName))
+                        if (!isConfigurationUnlocked(thisFileInfo.FullName))
                         {
                             return false;
                         }
@@ -433,7 +433,7 @@ namespace SyraRen
                         //
                         // Check if the file is currently in use from BELDAREX.
                         //
-                        if (!isConfigurationUnlook(thisFileInfo.FullName))
+                        if (!isConfigurationUnlocked(thisFileInfo.FullName))
                         {
                             return false;
                         }
@@ -765,7 +765,7 @@ namespace SyraRen
 
         }
 
-        private bool isConfigurationUnlook(string fullconfigurationPath)
+        private bool isConfigurationUnlocked(string fullconfigurationPath)
         {
             string lockFileFullPathname = fullconfigurationPath + ".lock";
 
@@ -1942,7 +1942,7 @@ namespace SyraRen
                     Array.Clear(rawTaxData, 0, TAX_DATA_OFFSET);
 
 
-                    SyraRen.QTaxData data = getSyncTAXDataSetByScanID(idNumber + 1);
+                    SyraRen.QTaxData data = getSyncTaxDataSetByIDNumber(idNumber + 1);
 
                     if (data.idNumber != -1)
                     {
@@ -1995,7 +1995,7 @@ namespace SyraRen
         /// </summary>
         /// <param name="taxID"></param>
         /// <returns></returns>
-        private SyraRen.QTaxData getSyncTAXDataSetByScanID(int taxID)
+        private SyraRen.QTaxData getSyncTaxDataSetByIDNumber(int taxID)
         {
             if (syncTaxList != null && syncTaxList.Count > 0)
             {

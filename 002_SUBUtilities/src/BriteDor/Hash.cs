@@ -29,13 +29,13 @@ namespace BriteDor
 
 		    UTF8Encoding encoder= new UTF8Encoding();
 
-		    byte[] encrypt = hash.ComputeHash(encoder.GetBytes(value));
+		    byte[] hashValue = hash.ComputeHash(encoder.GetBytes(value));
 		    hash.Dispose();
 
 		    if(returnAsBase64){
-                return Convert.ToBase64String(encrypt);
+                return Convert.ToBase64String(hashValue);
 		    } else {
-			    return StringTools.byteArrayToString(encrypt);
+			    return StringTools.byteArrayToString(hashValue);
 		    }
 
 		}
@@ -48,13 +48,13 @@ namespace BriteDor
 
 				using (FileStream stream = getFilestream(file)){
 
-                    byte[] encrypt = hash.ComputeHash(stream);
+                    byte[] hashValue = hash.ComputeHash(stream);
                     hash.Dispose();
 
 					if(returnAsBase64){
-                        return Convert.ToBase64String(encrypt);
+                        return Convert.ToBase64String(hashValue);
 					} else {
-						return StringTools.byteArrayToString(encrypt);
+						return StringTools.byteArrayToString(hashValue);
 					}
 
 				}
