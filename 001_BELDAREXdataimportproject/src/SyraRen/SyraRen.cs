@@ -1120,9 +1120,9 @@ namespace SyraRen
                     readOffset += 1;
 
                     if (isSynchData)
-                        this.syncApplicationData.decimalSignCounter = (int)rawData[0];
+                        this.syncApplicationData.decimalSignCounter = rawData[0];
                     else
-                        this.applicationData.decimalSignCounter = (int)rawData[0];
+                        this.applicationData.decimalSignCounter = rawData[0];
 
                     //number Of Groups
                     readOffset += 474;
@@ -1132,9 +1132,9 @@ namespace SyraRen
                     readOffset += 1;
 
                     if (isSynchData)
-                        this.syncApplicationData.numberOfGroups = (int)rawData2[0];
+                        this.syncApplicationData.numberOfGroups = rawData2[0];
                     else
-                        this.applicationData.numberOfGroups = (int)rawData2[0];
+                        this.applicationData.numberOfGroups = rawData2[0];
 
                     //number Of Departments
                     readOffset += 64;
@@ -1169,9 +1169,9 @@ namespace SyraRen
                     readOffset += 1;
 
                     if (isSynchData)
-                        this.syncApplicationData.scancodeLength = ((int)rawData5[0]) * 2;
+                        this.syncApplicationData.scancodeLength = rawData5[0] * 2;
                     else
-                        this.applicationData.scancodeLength = ((int)rawData5[0]) * 2;
+                        this.applicationData.scancodeLength = rawData5[0] * 2;
 
 
                     //number Of PriceLevel
@@ -1182,9 +1182,9 @@ namespace SyraRen
                     readOffset += 1;
 
                     if (isSynchData)
-                        this.syncApplicationData.numberOfPriceLevel = (int)rawData6[0];
+                        this.syncApplicationData.numberOfPriceLevel = rawData6[0];
                     else
-                        this.applicationData.numberOfPriceLevel = (int)rawData6[0];
+                        this.applicationData.numberOfPriceLevel = rawData6[0];
 
                     //number Of Taxes
                     readOffset += 10;
@@ -1194,9 +1194,9 @@ namespace SyraRen
                     readOffset += 1;
 
                     if (isSynchData)
-                        this.syncApplicationData.numberOfTaxes = (int)rawData7[0];
+                        this.syncApplicationData.numberOfTaxes = rawData7[0];
                     else
-                        this.applicationData.numberOfTaxes = (int)rawData7[0];
+                        this.applicationData.numberOfTaxes = rawData7[0];
                 }
             }
         }
@@ -1585,7 +1585,7 @@ namespace SyraRen
                 byte[] rawGroupData = new byte[GROUP_DATA_OFFSET];
 
                 int readOffset = 0;
-                while (readOffset < reader.BaseStream.Length && readOffset < reader.BaseStream.Length)
+                while (readOffset < reader.BaseStream.Length)
                 {
                     Array.Clear(rawGroupData, 0, GROUP_DATA_OFFSET);
 
@@ -1662,7 +1662,7 @@ namespace SyraRen
                 byte[] rawDepartmentData = new byte[DEPARTMENT_DATA_OFFSET];
 
                 int readOffset = 0;
-                while (readOffset < reader.BaseStream.Length && readOffset < reader.BaseStream.Length)
+                while (readOffset < reader.BaseStream.Length)
                 {
                     Array.Clear(rawDepartmentData, 0, DEPARTMENT_DATA_OFFSET);
                    
@@ -1773,7 +1773,7 @@ namespace SyraRen
                 if (syncApplicationData.scancodeLength > 0)
                     scancodeActive = true;
 
-                while (readOffset < reader.BaseStream.Length && readOffset < reader.BaseStream.Length)
+                while (readOffset < reader.BaseStream.Length)
                 {
                     Array.Clear(rawPLUData, 0, PLU_DATA_OFFSET);
 
@@ -1912,7 +1912,7 @@ namespace SyraRen
                 }
             }
             SyraRen.QPLUData tmpData = new SyraRen.QPLUData();
-            tmpData.scancode = string.Empty; ;//False Dataset
+            tmpData.scancode = string.Empty; //False Dataset
             return tmpData;
         }
         #endregion
@@ -1937,7 +1937,7 @@ namespace SyraRen
                 byte[] rawTaxData = new byte[TAX_DATA_OFFSET];
 
                 int readOffset = 0;
-                while (readOffset < reader.BaseStream.Length && readOffset < reader.BaseStream.Length)
+                while (readOffset < reader.BaseStream.Length)
                 {
                     Array.Clear(rawTaxData, 0, TAX_DATA_OFFSET);
 
@@ -2141,9 +2141,7 @@ namespace SyraRen
                 calcDecSign = calcDecSign * 10;
             }
 
-            double tmpValue = (double)getDecimalNumber(plu, priceoffset, PLU_PRICE_LENGTH) / (double)calcDecSign;
-
-            return tmpValue;
+            return (double)getDecimalNumber(plu, priceoffset, PLU_PRICE_LENGTH) / calcDecSign;
         }
 
         private bool setPLUPrice(ref byte[] rawPLUData, double newPrice, int priceOffset)
@@ -2266,8 +2264,7 @@ namespace SyraRen
 
         private double getTaxRate(byte[] tax)
         {
-            double returnValue = ((double)getDecimalNumber(tax, TAX_RATE_OFFSET, TAX_RATE_LENGTH)) / 100.0;
-            return returnValue;
+            return getDecimalNumber(tax, TAX_RATE_OFFSET, TAX_RATE_LENGTH) / 100.0;
         }
         private bool setTaxRate(ref byte[] rawTaxData, double newRate)
         {
@@ -2308,8 +2305,8 @@ namespace SyraRen
             int result = 0;
             for (int count = length - 1; count >= 0; count--)
             {
-                result = (int)result << 8;
-                result += (int)val[count];
+                result = result << 8;
+                result += val[count];
             }
             return result;
         }
@@ -2320,7 +2317,7 @@ namespace SyraRen
             for (int count = (offset + length) - 1; count >= offset; count--)
             {
                 result = result << 8;
-                result += (int)val[count];
+                result += val[count];
             }
             return result;
         }
@@ -2373,12 +2370,12 @@ namespace SyraRen
             Array.Clear(returnValue, 0, length);
             for (int counter = length; counter > 0; counter--)
             {
-                long removeValue = (long)Math.Pow(10, (double)(((counter * 2) - 1)));
+                long removeValue = (long)Math.Pow(10, counter * 2 - 1);
                 int rightHalf = (int)(tmpValue / removeValue);
 
                 tmpValue -= (removeValue * rightHalf);
 
-                removeValue = (long)Math.Pow(10, (double)(((counter * 2) - 2)));
+                removeValue = (long)Math.Pow(10, counter * 2 - 2);
                 int leftHalf = (int)(tmpValue / removeValue);
                 tmpValue -= (removeValue * leftHalf);
 
@@ -2399,7 +2396,7 @@ namespace SyraRen
             int stringByteArrayLength = 0;
             for (int count = offset; count < (length + offset); count++)
             {
-                if (rawData[count] == (byte)0x00)
+                if (rawData[count] == 0x00)
                     break;
                 stringByteArrayLength++;
             }
@@ -2419,7 +2416,7 @@ namespace SyraRen
                     if (inputIterator < inputStr.Length)
                         rawData[count] = (byte)inputStr[inputIterator];
                     else
-                        rawData[count] = (byte)0x00;
+                        rawData[count] = 0x00;
                     inputIterator++;
                 }
                 return true;
@@ -2433,9 +2430,7 @@ namespace SyraRen
 
         private byte getByteValue(byte[] rawData, int offset)
         {
-            byte returnValue = rawData[offset];
-
-            return returnValue;
+            return rawData[offset];
 
         }
 
@@ -2453,8 +2448,7 @@ namespace SyraRen
             if (bitPosition >= 8)// byte haben 8 stellen 2^7 ist der größte wert
                 return false;
             int mask = 0;
-            int bit = bitPosition;
-            switch (bit)
+            switch (bitPosition)
             {
                 case 0:
                     {
@@ -2517,8 +2511,7 @@ namespace SyraRen
             if (bitPosition >= 8)// byte haben 8 stellen 2^7 ist der größte wert
                 return false;
 
-            int bit = bitPosition;
-            switch (bit)
+            switch (bitPosition)
             {
                 case 0:
                     {
@@ -2613,7 +2606,7 @@ namespace SyraRen
 
         private bool setBCDValue(ref byte[] rawData, double newBCDValue, int signOffset, int numberOffset, int numberLength)
         {
-            rawData[signOffset] = (byte)0x00;
+            rawData[signOffset] = 0x00;
 
             if (newBCDValue < 0)
             {
@@ -2670,8 +2663,7 @@ namespace SyraRen
 
         private int getDecimalCounts(byte statusByte)
         {
-            int returnValue = statusByte & (byte)0x0f;
-            return returnValue;
+            return statusByte & 0x0f;
         }
 
         private bool setDecimalCounts(ref byte statusByte, int decimalCount)
@@ -2679,7 +2671,7 @@ namespace SyraRen
             if (decimalCount > 3 || decimalCount < 0)
                 return false;
 
-            statusByte = (byte)(statusByte | (byte)decimalCount);
+            statusByte = (byte)(statusByte | decimalCount);
             return true;
         }
         #endregion
